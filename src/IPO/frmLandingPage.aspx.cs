@@ -132,6 +132,7 @@ public class IPO_frmLandingPage : FT.BasePage
         try
         {
             GenericResponse objresponse = new GenericResponse();
+            objresponse = FT.IPOBL.Transaction.GetPastPrFutureIPO(FT.SessionManager.GetLoggedinUser.UserInfo.IPOWEBConString, strMode, 1);
 
             if (objresponse.ResponseDataset != null && objresponse.ResponseStatus == true)
             {
