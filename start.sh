@@ -6,7 +6,7 @@ cd "$(dirname "$0")" || exit 1
 mkdir -p .nginx
 fastcgi-mono-server4 --applications=/:"$PWD/src" --socket=tcp:127.0.0.1:9000 &
 mono_pid=$!
-nginx -p "$PWD/" -c nginx.conf -e .nginx/error.log -g "daemon off;" &
+nginx -p "$PWD/" -c nginx.conf -e .nginx/error.log -g "daemon off; user $(id -un);" &
 nginx_pid=$!
 trap 'kill $mono_pid $nginx_pid' EXIT
 trap 'exit' INT TERM
