@@ -15,4 +15,14 @@ public class LandingPageTests : IClassFixture<Site>
         Assert.Matches("<td>BONDONE</td><td>Bond for type 1</td>.*<td>\\d{2}-\\d{2}-\\d{4} \\d{2}:\\d{2}:\\d{2}</td>", browser.Row("BONDONE"));
         Assert.DoesNotContain("<td>OMEGA</td>", browser.Html);
     }
+
+    [Fact]
+    public void BondApplyNeedsTheClientTypeAsAWholeToken()
+    {
+        Browser browser = new Browser("client");
+        browser.Get();
+
+        Assert.Contains(">Apply</a>", browser.Row("BONDONE"));
+        Assert.DoesNotContain(">Apply</a>", browser.Row("BONDTWELVE"));
+    }
 }

@@ -601,7 +601,7 @@ public class IPO_frmLandingPage : FT.BasePage
     }
     
     /// <summary>
-    /// Works like VerifyClientType but reads only the first row. Any failure or empty result
+    /// Works like VerifyClientType, matching whole tokens, but reads only the first row. Any failure or empty result
     /// returns false, so the Apply link is hidden.
     /// </summary>
     private bool VerifyClientTypeForBonds(string strBondCode)
@@ -618,9 +618,8 @@ public class IPO_frmLandingPage : FT.BasePage
             objDetails.GetRegisteredClientDetails(FT.SessionManager.GetLoggedinUser.UserId, FT.SessionManager.GetLoggedinUser.GroupId, FT.SessionManager.GetLoggedinUser.UserInfo.OMConString, FT.SessionManager.GetLoggedinUser.UserInfo.PGWDBConString, "");
 
             strResponse = objResponse.ResponseDataset.Tables[0].Rows[0][0].ToString();
-            // This is a plain substring test on the first row only. For example, ClientType "1"
-            // also matches a value of "12".
-            if (!strResponse.Contains(objDetails.ClientType))
+            // Only the first row is tested, as whole tokens: ClientType "1" does not match "12".
+            if (!("," + strResponse + ",").Contains("," + objDetails.ClientType + ","))
             {
                 bResult = false;
             }
