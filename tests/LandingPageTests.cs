@@ -5,7 +5,7 @@ using Xunit;
 
 public class LandingPageTests : IClassFixture<Site>
 {
-    private const string DateTime = "\\d{2}-\\d{2}-\\d{4} \\d{2}:\\d{2}:\\d{2}";
+    private const string DateAndTime = "\\d{2}-\\d{2}-\\d{4} \\d{2}:\\d{2}:\\d{2}";
 
     private static Browser SignIn(string user)
     {
@@ -32,7 +32,7 @@ public class LandingPageTests : IClassFixture<Site>
     {
         Browser client = SignIn("client");
         Assert.Contains("<td>ALPHA</td>", client.Row("ALPHA"));
-        Assert.Matches("<td>BONDONE</td><td>Bond for type 1</td>.*<td>" + DateTime + "</td><td>" + DateTime + "</td>", client.Row("BONDONE"));
+        Assert.Matches("<td>BONDONE</td><td>Bond for type 1</td>.*<td>" + DateAndTime + "</td><td>" + DateAndTime + "</td>", client.Row("BONDONE"));
 
         Browser client4 = SignIn("client4");
         Assert.Contains("<td>ALPHA</td>", client4.Row("ALPHA"));
@@ -60,7 +60,7 @@ public class LandingPageTests : IClassFixture<Site>
     {
         Browser client = SignIn("client");
         Assert.Contains("<th scope=\"col\">IPO Code</th>", client.Html);
-        Assert.Matches("<td>Alpha Ltd</td>.*<td>IPO</td><td>" + DateTime + "</td><td>" + DateTime + "</td><td>100</td><td>110</td><td>Book Building</td>", client.Row("ALPHA"));
+        Assert.Matches("<td>Alpha Ltd</td>.*<td>IPO</td><td>" + DateAndTime + "</td><td>" + DateAndTime + "</td><td>100</td><td>110</td><td>Book Building</td>", client.Row("ALPHA"));
         Assert.Matches("<td>FPO</td>.*<td>Fixed</td>", client.Row("BETA"));
         Assert.Contains("<td>OFS</td>", client.Row("GAMMA"));
         Assert.DoesNotContain("<td>OMEGA</td>", client.Html);

@@ -601,8 +601,8 @@ public class IPO_frmLandingPage : FT.BasePage
     }
     
     /// <summary>
-    /// Works like VerifyClientType, matching whole tokens, but reads only the first row. Any failure or empty result
-    /// returns false, so the Apply link is hidden.
+    /// Works like VerifyClientType, matching whole tokens, but reads only the first row. Any
+    /// failure or empty result returns false, so the Apply link is hidden.
     /// </summary>
     private bool VerifyClientTypeForBonds(string strBondCode)
     {
