@@ -42,7 +42,7 @@ public class LandingPageTests : IClassFixture<Site>
     }
 
     [Fact]
-    public void AdminsSeeViewLinksAndTheirGroupsLimitApplyAndBondView()
+    public void AdminsSeeViewLinksAndTheirGroupsLimitApplyAndView()
     {
         Browser admin = SignIn("admin");
         Assert.Matches("<td style=\"display:none;\">Alpha Ltd</td><td><a id=\"[^\"]*lnkView[^\"]*\" href=\"javascript:__doPostBack", admin.Row("ALPHA"));
@@ -50,7 +50,7 @@ public class LandingPageTests : IClassFixture<Site>
         Assert.Contains(">Apply</a>", admin.Row("BONDONE"));
 
         Browser limited = SignIn("limitedadmin");
-        Assert.Contains("<td>ALPHA</td>", limited.Row("ALPHA"));
+        Assert.Matches("<td>ALPHA</td>.*<a id=\"[^\"]*lnkView[^\"]*\" class=\"aspNetDisabled\">Alpha Ltd</a>", limited.Row("ALPHA"));
         Assert.DoesNotContain("lnkApply", limited.Html);
         Assert.Matches("<a id=\"[^\"]*lnkView[^\"]*\" class=\"aspNetDisabled\">Bond for type 1</a>", limited.Row("BONDONE"));
     }

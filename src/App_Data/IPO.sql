@@ -7,10 +7,10 @@ CREATE TABLE IPOMaster (sIPOCode TEXT PRIMARY KEY, sIssueName TEXT, nOfferType I
 CREATE TABLE IPOClientType (sIPOCode TEXT, sClientTypes TEXT);
 CREATE TABLE BondMaster (sBondCode TEXT PRIMARY KEY, sBondName TEXT, dtOpenDate DATETIME, dtCloseDate DATETIME, sClientTypes TEXT, nLocationCode INTEGER);
 
--- Groups: 1 every feature; 2 lacks APPLYIPO (2), APPLYBOND (3) and VIEWBOND (6); 3 clients.
+-- Groups: 1 every feature; 2 lacks VIEWIPO (1), APPLYIPO (2), APPLYBOND (3) and VIEWBOND (6); 3 clients.
 INSERT INTO UserMaster VALUES ('admin', 1, 1, 1, 15), ('limitedadmin', 2, 1, 1, 15), ('client', 3, 0, 1, 12),
   ('client4', 3, 0, 1, 4), ('inactive', 3, 0, 0, 12), ('noucc', 3, 0, 1, 12);
-INSERT INTO GroupFeature VALUES (1, 1), (1, 2), (1, 3), (1, 4), (1, 5), (1, 6), (2, 1), (2, 4), (2, 5);
+INSERT INTO GroupFeature VALUES (1, 1), (1, 2), (1, 3), (1, 4), (1, 5), (1, 6), (2, 4), (2, 5);
 INSERT INTO ClientMaster VALUES ('client', '1'), ('client4', '1'), ('inactive', '1'), ('noucc', '1');
 INSERT INTO ClientUCC VALUES ('client', 'UCC001'), ('client4', 'UCC002'), ('inactive', 'UCC003');
 

@@ -57,8 +57,8 @@ public class IPO_frmLandingPage : FT.BasePage
                 lblBond.Visible = false;
                 lnkBond.Visible = false;
                 lblMsgBond.Visible = false;
-                // Admins skip the product-mask check but get ACL limits on the Apply columns
-                // instead. Non-admins never reach SetACLRestrictions.
+                // Admins skip the product-mask check but get ACL limits on the Apply columns and
+                // the IPO View links instead. Non-admins never reach SetACLRestrictions.
                 if (GenericConfigManager.IsAdminUser == true)
                 {
 
@@ -102,8 +102,8 @@ public class IPO_frmLandingPage : FT.BasePage
         }
     }
     /// <summary>
-    /// Only the Apply columns are toggled here. View on bond rows is checked per row in
-    /// grdBond_RowDataBound.
+    /// The Apply columns and the View links of the IPO rows, bound before this runs, are set here.
+    /// View on bond rows is checked per row in grdBond_RowDataBound.
     /// </summary>
     private void SetACLRestrictions()
     {
@@ -118,6 +118,11 @@ public class IPO_frmLandingPage : FT.BasePage
         grdIPOList.Columns[iApplyIdx].Visible = bIsAllowedIPOApply;
 
         grdBond.Columns[iApplyIdx].Visible = bIsAllowedBondApply;         
+
+        foreach (GridViewRow gvrIPO in grdIPOList.Rows)
+        {
+            ((LinkButton)gvrIPO.FindControl("lnkView")).Enabled = bIsAllowedIPOView;
+        }
     }
 
     private int GetProductAllowed()
