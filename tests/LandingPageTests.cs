@@ -103,18 +103,17 @@ public class LandingPageTests : IClassFixture<Site>
     }
 
     [Fact]
-    public void ARowErrorIsLoggedAndTheRestOfThePageRenders()
+    public void AnErrorIsLoggedAndThePageStillRenders()
     {
         string log = Path.Combine(Site.Root, "src/App_Data/ErrorLog.txt");
         long before = File.Exists(log) ? new FileInfo(log).Length : 0;
 
-        Browser client = SignIn("client");
-        Assert.Contains("<td>EPSILON</td>", client.Row("EPSILON"));
-        Assert.Contains("<td>BONDONE</td>", client.Row("BONDONE"));
+        Browser unregistered = SignIn("unregistered");
+        Assert.Contains("id=\"lnkIPO\"", unregistered.Html);
 
         using FileStream stream = File.OpenRead(log);
         stream.Position = before;
-        Assert.Contains("frmLandingPage.aspx grdIPOList_RowDataBound: ", new StreamReader(stream).ReadToEnd());
+        Assert.Contains("frmLandingPage.aspx Page_Load: ", new StreamReader(stream).ReadToEnd());
     }
 
     [Fact]

@@ -330,13 +330,14 @@ public class IPO_frmLandingPage : FT.BasePage
                 }
 
                 string strPriceType = e.Row.Cells[2].Text.Trim();
-                // Convert.ToInt32 throws on text that is not a number. The catch below then logs
-                // the error and leaves the rest of that row unformatted.
-                if (Convert.ToInt32(e.Row.Cells[9].Text.Trim()) == 2)
+                // A price type that is empty or not a number parses as 0 and shows as empty.
+                int intPriceType;
+                int.TryParse(e.Row.Cells[9].Text.Trim(), out intPriceType);
+                if (intPriceType == 2)
                 {
                     e.Row.Cells[9].Text = "Fixed";
                 }
-                else if (Convert.ToInt32(e.Row.Cells[9].Text.Trim()) == 1)
+                else if (intPriceType == 1)
                 {
                     e.Row.Cells[9].Text = "Book Building";
                 }
