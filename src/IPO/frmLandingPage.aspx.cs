@@ -30,15 +30,6 @@ public class IPO_frmLandingPage : FT.BasePage
     private static int intHours = 0;
     private static int intMinutes = 0;
 
-    new protected System.Web.Profile.DefaultProfile Profile
-    {
-        get { return ((System.Web.Profile.DefaultProfile)(Context.Profile)); }
-    }
-
-    new protected ASP.global_asax ApplicationInstance
-    {
-        get { return ((ASP.global_asax)(Context.ApplicationInstance)); }
-    }
     public int iApplyIdx =0;
     public bool bIsAllowedBondView = false;
     protected void Page_Load(object sender, EventArgs e)
