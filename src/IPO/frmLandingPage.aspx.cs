@@ -1,5 +1,4 @@
 using System;
-using System.Data;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using FTWebControl;
@@ -120,15 +119,13 @@ public class IPO_frmLandingPage : FT.BasePage
     {
         // The product mask is read fresh from the user record for the logged-in user and group.
         FT.UserBL.User objUser = new FT.UserBL.User(FT.SessionManager.GetLoggedinUser.UserId, FT.SessionManager.GetLoggedinUser.GroupId);
-        int intProductAllowed = objUser.ProductsAllowed;
-        return intProductAllowed;
+        return objUser.ProductsAllowed;
     }
     public void GetPastPrFutureIPO(string strMode)
     {
         try
         {
-            GenericResponse objresponse = new GenericResponse();
-            objresponse = FT.IPOBL.Transaction.GetPastPrFutureIPO(FT.SessionManager.GetLoggedinUser.UserInfo.IPOWEBConString, strMode, 1);
+            GenericResponse objresponse = FT.IPOBL.Transaction.GetPastPrFutureIPO(FT.SessionManager.GetLoggedinUser.UserInfo.IPOWEBConString, strMode, 1);
 
             if (objresponse.ResponseDataset != null && objresponse.ResponseStatus == true)
             {
@@ -159,9 +156,8 @@ public class IPO_frmLandingPage : FT.BasePage
     {
         try
         {
-            GenericResponse objresponse = new GenericResponse();
             int intLocationCode = 1;
-            objresponse = FT.IPOBL.Bond.GetPastPrFutureBond(FT.SessionManager.GetLoggedinUser.UserInfo.IPOWEBConString, strMode, intLocationCode);
+            GenericResponse objresponse = FT.IPOBL.Bond.GetPastPrFutureBond(FT.SessionManager.GetLoggedinUser.UserInfo.IPOWEBConString, strMode, intLocationCode);
 
             if (objresponse.ResponseDataset != null && objresponse.ResponseStatus == true)
             {
@@ -199,15 +195,11 @@ public class IPO_frmLandingPage : FT.BasePage
             DateTime dtIpoClosingDate;
             string strUIClosingDt = string.Empty;
 
-            String strNotOpened = string.Empty;
-            String strNotClosed = string.Empty;
-
             if (e.Row.RowType == DataControlRowType.Header)
             {
                 for (int cnt = 0; cnt < e.Row.Cells.Count; cnt++)
                 {
-                    string sCells = FT.GenericBL.ResourceManager.GetCultureSpecificNames(e.Row.Cells[cnt].Text);
-                    e.Row.Cells[cnt].Text = sCells; 
+                    e.Row.Cells[cnt].Text = FT.GenericBL.ResourceManager.GetCultureSpecificNames(e.Row.Cells[cnt].Text);
                 }
             }
 
@@ -230,8 +222,6 @@ public class IPO_frmLandingPage : FT.BasePage
 
             if (e.Row.RowType == DataControlRowType.DataRow)
             {
-                DataRowView dView = (DataRowView)e.Row.DataItem;
-
                 // Cell 4 holds an offer-type code. 1 shows as IPO, 2 as FPO, and anything else as
                 // OFS.
                 string strFlag = e.Row.Cells[4].Text;
@@ -265,7 +255,6 @@ public class IPO_frmLandingPage : FT.BasePage
                         // At their value of 0 the offset leaves the open time unchanged.
                         dtIpoOpenDate = dtIpoOpenDate.AddHours(intHours);
                         dtIpoOpenDate = dtIpoOpenDate.AddMinutes(intMinutes);
-                        string strOpenTime = dtIpoOpenDate.ToString("HH:mm");
                     }
 
                     strUIOpenDt = dtIpoOpenDate.ToString("dd-MM-yyyy");
@@ -283,8 +272,6 @@ public class IPO_frmLandingPage : FT.BasePage
                 {
                     strUIClosingDt = strClosingDt;
                 }
-
-                string strClosingTime = dtIpoClosingDate.ToString("HH:mm");
 
                 e.Row.Cells[6].Text = strUIOpenDt + " " + dtIpoOpenDate.ToString("HH:mm:ss");
                 e.Row.Cells[5].Text = strUIClosingDt + " " + dtIpoClosingDate.ToString("HH:mm:ss");
@@ -320,7 +307,6 @@ public class IPO_frmLandingPage : FT.BasePage
                     lnkApply.Enabled = false;
                 }
 
-                string strPriceType = e.Row.Cells[2].Text.Trim();
                 // A price type that is empty or not a number parses as 0 and shows as empty.
                 int intPriceType;
                 int.TryParse(e.Row.Cells[9].Text.Trim(), out intPriceType);
@@ -374,12 +360,11 @@ public class IPO_frmLandingPage : FT.BasePage
                 {
                     if (GenericConfigManager.IsAdminUser == false)
                     {
-                        GenericResponse objResponse = new GenericResponse();
                         // A non-admin buy-back application needs the client's registration (UCC)
                         // details. If they cannot be fetched, an error message is shown instead of
                         // the form.
                         UserDetails objUsr = new UserDetails(FT.SessionManager.GetLoggedinUser.UserInfo.IPOWEBConString);
-                        objResponse = objUsr.GetClientUCCDetails(FT.SessionManager.GetLoggedinUser.UserId, FT.SessionManager.GetLoggedinUser.GroupId,FT.SessionManager.GetLoggedinUser.UserInfo.WEBADMINConString);
+                        GenericResponse objResponse = objUsr.GetClientUCCDetails(FT.SessionManager.GetLoggedinUser.UserId, FT.SessionManager.GetLoggedinUser.GroupId,FT.SessionManager.GetLoggedinUser.UserInfo.WEBADMINConString);
                         if(!objResponse.ResponseStatus)
                             ShowCustomizedErrorMessage(MsgManager.GetMsgCodeValue("IPO33"), Page, GetType());
                         else
@@ -436,15 +421,11 @@ public class IPO_frmLandingPage : FT.BasePage
             string strClosingDt = string.Empty;
             DateTime dtBondClosingDate;
             string strUIClosingDt = string.Empty;
-
-            String strNotOpened = string.Empty;
-            String strNotClosed = string.Empty;
             if (e.Row.RowType == DataControlRowType.Header)
             {
                 for (int cnt = 0; cnt < e.Row.Cells.Count; cnt++)
                 {
-                    string sCells = FT.GenericBL.ResourceManager.GetCultureSpecificNames(e.Row.Cells[cnt].Text);
-                    e.Row.Cells[cnt].Text = sCells;
+                    e.Row.Cells[cnt].Text = FT.GenericBL.ResourceManager.GetCultureSpecificNames(e.Row.Cells[cnt].Text);
                 }
             }
             if (e.Row.RowType == DataControlRowType.Pager || e.Row.RowType == DataControlRowType.EmptyDataRow)
@@ -464,9 +445,6 @@ public class IPO_frmLandingPage : FT.BasePage
             
             if (e.Row.RowType == DataControlRowType.DataRow)
             {
-                DataRowView dView = (DataRowView)e.Row.DataItem;
-               
-
                 // In the bond grid, cell 5 holds the open date and cell 4 the closing date, one
                 // column left of the IPO grid.
                 strOpenDt = e.Row.Cells[5].Text.Trim();
@@ -476,10 +454,6 @@ public class IPO_frmLandingPage : FT.BasePage
 
                 if (DateTime.TryParse(strOpenDt, out dtBondOpenDate))
                 {
-                    if (GenericConfigManager.IsAdminUser == false)
-                    {
-                        string strOpenTime = dtBondOpenDate.ToString("HH:mm");
-                    }
                     strUIOpenDt = dtBondOpenDate.ToString("dd-MM-yyyy");
                 }
                 else
@@ -495,8 +469,6 @@ public class IPO_frmLandingPage : FT.BasePage
                 {
                     strUIClosingDt = strClosingDt;
                 }
-
-                string strClosingTime = dtBondClosingDate.ToString("HH:mm");
 
                e.Row.Cells[5].Text = strUIOpenDt + " " + dtBondOpenDate.ToString("HH:mm:ss");
                e.Row.Cells[4].Text = strUIClosingDt + " " + dtBondClosingDate.ToString("HH:mm:ss");
@@ -609,8 +581,6 @@ public class IPO_frmLandingPage : FT.BasePage
         GenericResponse objResponse = FT.IPOBL.Bond.GetClientTypeforBond(FT.SessionManager.GetLoggedinUser.UserInfo.IPOWEBConString, strBondCode);
         if (objResponse.ResponseDataset != null && objResponse.ResponseStatus && objResponse.ResponseDataset.Tables[0].Rows.Count > 0)
         {
-            strResponse = objResponse.ResponseDataset.Tables[0].Rows[0][0].ToString();
-            string[] sPromoters = strResponse.Split(',');
             UserDetails objDetails = new UserDetails(FT.SessionManager.GetLoggedinUser.UserInfo.IPOWEBConString);
             objDetails.GetRegisteredClientDetails(FT.SessionManager.GetLoggedinUser.UserId, FT.SessionManager.GetLoggedinUser.GroupId, FT.SessionManager.GetLoggedinUser.UserInfo.OMConString, FT.SessionManager.GetLoggedinUser.UserInfo.PGWDBConString, "");
 
@@ -641,8 +611,6 @@ public class IPO_frmLandingPage : FT.BasePage
         GenericResponse objResponse = FT.IPOBL.Transaction.GetClientTypeforIPO(FT.SessionManager.GetLoggedinUser.UserInfo.IPOWEBConString, strIPOCode);
         if (objResponse.ResponseDataset != null && objResponse.ResponseStatus && objResponse.ResponseDataset.Tables[0].Rows.Count > 0)
         {
-            strResponse = objResponse.ResponseDataset.Tables[0].Rows[0][0].ToString();
-            string[] sPromoters = strResponse.Split(',');
             UserDetails objDetails = new UserDetails(FT.SessionManager.GetLoggedinUser.UserInfo.IPOWEBConString);
             objDetails.GetRegisteredClientDetails(FT.SessionManager.GetLoggedinUser.UserId, FT.SessionManager.GetLoggedinUser.GroupId, FT.SessionManager.GetLoggedinUser.UserInfo.OMConString, FT.SessionManager.GetLoggedinUser.UserInfo.PGWDBConString, "");
 
