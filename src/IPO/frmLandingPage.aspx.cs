@@ -614,7 +614,7 @@ public class IPO_frmLandingPage : FT.BasePage
             UserDetails objDetails = new UserDetails(FT.SessionManager.GetLoggedinUser.UserInfo.IPOWEBConString);
             objDetails.GetRegisteredClientDetails(FT.SessionManager.GetLoggedinUser.UserId, FT.SessionManager.GetLoggedinUser.GroupId, FT.SessionManager.GetLoggedinUser.UserInfo.OMConString, FT.SessionManager.GetLoggedinUser.UserInfo.PGWDBConString, "");
 
-            bool isPromoter = false;
+            bool bIsClientTypeListed = false;
             // Every returned row is checked, and the first row that lists the client's type is
             // enough to allow applying.
             for (int i = 0; i < objResponse.ResponseDataset.Tables[0].Rows.Count; i++)
@@ -625,12 +625,12 @@ public class IPO_frmLandingPage : FT.BasePage
                 strResponse = "," + strResponse + ",";
                 if (strResponse.Contains("," + objDetails.ClientType + ","))
                 {
-                    isPromoter = true;
+                    bIsClientTypeListed = true;
                     break;
                 }
             }
             
-            if (!isPromoter)
+            if (!bIsClientTypeListed)
             {
                 bResult = false;
             }
