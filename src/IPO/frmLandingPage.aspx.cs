@@ -287,7 +287,7 @@ public class IPO_frmLandingPage : FT.BasePage
                 {
                     // The Apply command carries the row index, and RowCommand uses it to index
                     // DataKeys.
-                    LinkButton lnkApply = (LinkButton)e.Row.Cells[0].FindControl("lnkApply");
+                    LinkButton lnkApply = (LinkButton)e.Row.Cells[iApplyIdx].FindControl("lnkApply");
                     if (IsInactiveUser)
                     {
                         lnkApply.Text = "";
@@ -302,7 +302,7 @@ public class IPO_frmLandingPage : FT.BasePage
                 }
                 else
                 {
-                    LinkButton lnkApply = (LinkButton)e.Row.Cells[0].FindControl("lnkApply");
+                    LinkButton lnkApply = (LinkButton)e.Row.Cells[iApplyIdx].FindControl("lnkApply");
                     lnkApply.Text = "";
                     lnkApply.Enabled = false;
                 }
@@ -482,7 +482,7 @@ public class IPO_frmLandingPage : FT.BasePage
 
                 if ((strUIOpenDt != "&nbsp;" && strUIClosingDt != "&nbsp;") && bIsClientTypeVerified != false)
                 {
-                    LinkButton lnkApply = (LinkButton)e.Row.Cells[0].FindControl("lnkApply");
+                    LinkButton lnkApply = (LinkButton)e.Row.Cells[iApplyIdx].FindControl("lnkApply");
                     if (IsInactiveUser)
                     {
                         lnkApply.Text = "";
@@ -498,7 +498,7 @@ public class IPO_frmLandingPage : FT.BasePage
                 }
                 else
                 {
-                    LinkButton lnkApply = (LinkButton)e.Row.Cells[0].FindControl("lnkApply");
+                    LinkButton lnkApply = (LinkButton)e.Row.Cells[iApplyIdx].FindControl("lnkApply");
                     lnkApply.Text = "";
                     lnkApply.Enabled = false;
                    
