@@ -226,11 +226,11 @@ public class IPO_frmLandingPage : FT.BasePage
                 // OFS.
                 string strFlag = e.Row.Cells[4].Text;
                 
-                if (strFlag == "1")
+                if (strFlag == FTEnums.OfferType.IPO.GetHashCode().ToString())
                 {
                     e.Row.Cells[4].Text = "IPO";
                 }
-                else if (strFlag == "2")
+                else if (strFlag == FTEnums.OfferType.FPO.GetHashCode().ToString())
                 {
                     e.Row.Cells[4].Text = "FPO";
                 }
